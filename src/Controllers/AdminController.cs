@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using MvcApplication2.Models;
+
+namespace MvcApplication2.Controllers
+{
+    public class AdminController : Controller
+    {
+        IAddItemsRepository o;
+        myDatabaseEntities obj = new myDatabaseEntities();
+
+        public AdminController(IAddItemsRepository re)
+        {
+            o = re;
+        }
+
+        public ActionResult Index()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View();
+            }
+            return RedirectToAction("Index", "Home");
+        }
+        public ActionResult search()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View();
+            }
+            return RedirectToAction("Index", "Home");
+        }
+        public ActionResult search2()
+        {
+            var title = Request["search"];
+            ViewBag.X = obj.Items.FirstOrDefault(x => x.Name == title);
+            if(ViewBag.X == null)
+            {
+                return View("search");
+            }
+            return View();
+        }
+        public ActionResult Update1(Item t)
+        {
+            var IID = Convert.ToInt32(Request["IID"]);
+            o.update1(t, IID);
+            return RedirectToAction("Index", "Admin");
+        }
+        public ActionResult search3()
+        {
+            var title = Request["search"];
+            myDatabaseEntities ob = new myDatabaseEntities();
+            var users = ob.Items.ToList();
+
+            List<Item> newList = new List<Item>();
+            foreach (var x in users)
+            {
+                if (x.Name.Equals(title))
+                {
+                    newList.Add(x);
+                }
+            }
+            ViewBag.x = newList;
+            return View();
+        }
+        public JsonResult CheckUserName()
+        {
+            myDatabaseEntities db = new myDatabaseEntities();
+            var users = db.Items.ToList();
+            string value = Request["search"];
+            foreach (Item x in users)
+            {
+                if (x.Name.Equals(value))
+                {
+                    return Json(true, JsonRequestBehavior.AllowGet);
+                }
+            }
+            return Json(false, JsonRequestBehavior.AllowGet);
+        }
+        
+        public ActionResult AddItem(Item ob)
+        {
+            var path = Request["Path"];
+            for (int i = 0; i < Request.Files.Count; i++)
+            {
+                
+                HttpPostedFileBase f = Request.Files[i];
+                string fileName = System.IO.Path.GetFileName(f.FileName);
+                ob.Path = fileName;
+                string path1 = Server.MapPath("~\\Files\\" + fileName);
+                f.SaveAs(path1);
+            }
+            o.save(ob);
+            return View("Add");
+        }
+        public ActionResult Add()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View();
+            }
+            return RedirectToAction("Index", "Home");
+        }
+
+        public ActionResult Upload()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View();
+            }
+            return RedirectToAction("Index", "Home");
+
+
+        }
+
+        public ActionResult Gallary()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                ViewBag.X = o.gallary();
+                return View();
+            }
+            return RedirectToAction("Index", "Home");
+        }
+        public ActionResult EditItem()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View(o.EditItem());
+            }
+            return RedirectToAction("Index", "Home");
+        }
+
+        public ActionResult DeleteItem1()
+        {
+            int id = Convert.ToInt32(Request["id"]);
+            o.DeleteItem(id);
+            return RedirectToAction("index", "Admin");
+        }
+
+        public ActionResult DelItem()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View(o.EditItem());
+            }
+            return RedirectToAction("Index", "Home");
+        }
+
+        public ActionResult Update()
+        {
+            int id = int.Parse(Request["id"]);
+            Item row = o.update(id);
+            ViewBag.X = row;
+            return View();
+        }
+
+        public ActionResult ViewAllItems()
+        {
+            object id = Session["email"];
+            if (id != null)
+            {
+                return View(o.EditItem());
+            }
+            return RedirectToAction("Index", "Home");
+        }
+        public ActionResult Logout()
+        {
+            Session.Add("email", null);
+            Session.Add("userid", null);
+            return RedirectToAction("Admin", "Login");
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using MvcApplication2.Models;
+
+namespace MvcApplication2.Controllers
+{
+    public class HomeController : Controller
+    {
+        IUserRepository obj;
+
+        public HomeController(IUserRepository o)
+        {
+            obj = o;
+        }
+        public ActionResult Index()
+        {
+            return View();
+        }
+        public ActionResult Gallary()
+        {
+            ViewBag.X = obj.gallary();
+            return View();
+        }
+        public ActionResult search()
+        {
+            return View();
+        }
+
+        public ActionResult videos()
+        {
+            return View();
+        }
+        public ActionResult search3()
+        {
+            var value = Request["search"];
+            myDatabaseEntities obj1 = new myDatabaseEntities();
+            var users = obj1.Items.ToList();
+
+            List<Item> newList = new List<Item>();
+            foreach (var x in users)
+            {
+                if (x.Name.Equals(value))
+                {
+                    newList.Add(x);
+                }
+            }
+            ViewBag.x = newList;
+            return View();
+           
+           
+        }
+        public JsonResult CheckUserName()
+        {
+            myDatabaseEntities db = new myDatabaseEntities();
+            var users = db.Items.ToList();
+            string value = Request["search"];
+            foreach (Item x in users)
+            {
+                if (x.Name.Equals(value))
+                {
+                    return Json(true, JsonRequestBehavior.AllowGet);
+                }
+            }
+            return Json(false, JsonRequestBehavior.AllowGet);
+        }
+        public ActionResult Upload()
+        {
+            object id = Session["emailUser"];
+            if (id != null)
+            {
+                for (int i = 0; i < Request.Files.Count; i++)
+                {
+                    HttpPostedFileBase f = Request.Files[i];
+                    string path = Server.MapPath("~\\Files\\" + System.IO.Path.GetFileName(f.FileName));
+                    f.SaveAs(path);
+                }
+
+                return View();
+            }
+            return RedirectToAction("Index", "Home");
+        }
+
+    }
+}
