@@ -92,7 +92,7 @@ namespace MvcApplication2.Controllers
                 HttpPostedFileBase f = Request.Files[i];
                 string fileName = System.IO.Path.GetFileName(f.FileName);
                 ob.Path = fileName;
-                string path1 = Server.MapPath("~\\Files\\" + fileName);
+                string path1 = Server.MapPath("~/Files/" + fileName);
                 f.SaveAs(path1);
             }
             o.save(ob);

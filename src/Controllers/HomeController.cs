@@ -74,7 +74,7 @@ namespace MvcApplication2.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase f = Request.Files[i];
-                    string path = Server.MapPath("~\\Files\\" + System.IO.Path.GetFileName(f.FileName));
+                    string path = Server.MapPath("~/Files/" + System.IO.Path.GetFileName(f.FileName));
                     f.SaveAs(path);
                 }
 

@@ -1,0 +1,6 @@
+namespace MvcApplication2.Models
+{
+    public class SignupRepository : ISignupRepository
+    {
+    }
+}
