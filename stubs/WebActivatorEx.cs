@@ -7,13 +7,12 @@ using System.Web;
 
 namespace WebActivatorEx
 {
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public class PreApplicationStartMethodAttribute : Attribute
+    public abstract class MethodAttribute : Attribute
     {
         public Type Type;
         public string MethodName;
 
-        public PreApplicationStartMethodAttribute(Type type, string methodName)
+        protected MethodAttribute(Type type, string methodName)
         {
             Type = type;
             MethodName = methodName;
@@ -21,7 +20,15 @@ namespace WebActivatorEx
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public class ApplicationShutdownMethodAttribute : PreApplicationStartMethodAttribute
+    public class PreApplicationStartMethodAttribute : MethodAttribute
+    {
+        public PreApplicationStartMethodAttribute(Type type, string methodName) : base(type, methodName)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class ApplicationShutdownMethodAttribute : MethodAttribute
     {
         public ApplicationShutdownMethodAttribute(Type type, string methodName) : base(type, methodName)
         {
@@ -38,12 +45,9 @@ namespace WebActivatorEx
 
         static void Invoke(Type attributeType)
         {
-            foreach (PreApplicationStartMethodAttribute a in typeof(ActivationManager).Assembly.GetCustomAttributes(attributeType, false))
+            foreach (MethodAttribute a in typeof(ActivationManager).Assembly.GetCustomAttributes(attributeType, false))
             {
-                if (a.GetType() == attributeType)
-                {
-                    a.Type.GetMethod(a.MethodName).Invoke(null, null);
-                }
+                a.Type.GetMethod(a.MethodName).Invoke(null, null);
             }
         }
     }
