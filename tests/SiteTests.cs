@@ -58,6 +58,14 @@ namespace MvcApplication2.Tests
             return email;
         }
 
+        static MultipartFormDataContent Picture(string name, string file)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new StringContent(name), "Name");
+            form.Add(new StringContent("picture"), "picture", file);
+            return form;
+        }
+
         [Fact]
         public void HomeLinksToThePublicPagesAndErrorsShowTheErrorView()
         {
@@ -66,7 +74,7 @@ namespace MvcApplication2.Tests
                 Assert.Contains("href=\"/" + page + "\"", Get(""));
                 Get(page);
             }
-            var error = client.GetAsync("Admin/DeleteItem1?id=abc").Result;
+            var error = client.GetAsync("Admin/Update?id=abc").Result;
             Assert.Equal(HttpStatusCode.InternalServerError, error.StatusCode);
             Assert.Contains("<h1>Error</h1>", error.Content.ReadAsStringAsync().Result);
         }
@@ -99,10 +107,11 @@ namespace MvcApplication2.Tests
             Assert.Contains("href=\"/Home/Upload\"", Post("Login/UserLogin", "email=" + email + "&Password=secret"));
             Assert.Contains(a, Get("AddToCart/Add"));
             var files = new MultipartFormDataContent();
-            files.Add(new StringContent("first"), "files", a);
-            files.Add(new StringContent("second"), "files", b);
+            files.Add(new StringContent("first"), "files", a + ".aspx");
+            files.Add(new StringContent("second"), "files", b + ".png");
             Assert.Contains("multipart/form-data", Post("Home/Upload", files));
-            Assert.Equal("second", Get("Files/" + b));
+            Assert.Equal("second", Get("Files/" + b + ".png"));
+            Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("Files/" + a + ".aspx").Result.StatusCode);
             Assert.Contains("/Login/UserLogin", Get("LogOut/Logout"));
             Assert.Contains("Customer sign-in", Get("Home/Upload"));
         }
@@ -119,16 +128,18 @@ namespace MvcApplication2.Tests
             }
             Assert.Contains("action=\"/Admin/AddItem\"", Get("Admin/Upload"));
             string a = NewName(), b = NewName();
-            NewItem(b);
-            var form = new MultipartFormDataContent();
-            form.Add(new StringContent(a), "Name");
-            form.Add(new StringContent("picture"), "picture", a + ".jpg");
-            Assert.Contains("action=\"/Admin/AddItem\"", Post("Admin/AddItem", form));
+            int id = NewItem(b);
+            Assert.Contains("action=\"/Admin/AddItem\"", Post("Admin/AddItem", Picture(a, a + ".jpg")));
+            Post("Admin/AddItem", Picture(b, b + ".aspx"));
             Assert.Contains(b, Get("Admin/ViewAllItems"));
             Assert.Contains("/Files/" + a + ".jpg\" /> " + a, Get("Admin/Gallary"));
             Assert.Equal("picture", Get("Files/" + a + ".jpg"));
             Assert.Contains("/Login/AdminLogin", Get("Admin/Logout"));
             Assert.Contains("Admin sign-in", Get("Admin/Gallary"));
+            Post("Admin/AddItem", Picture(b, b + ".jpg"));
+            Post("Admin/Update1", "IID=" + id + "&Name=" + a);
+            Get("Admin/DeleteItem1?id=" + id);
+            Assert.Equal(b + ".png", Sql("SELECT string_agg(\"Path\", ',') FROM \"Items\" WHERE \"Name\" = @p0", b));
         }
 
         [Fact]

@@ -47,6 +47,10 @@ namespace MvcApplication2.Controllers
         }
         public ActionResult Update1(Item t)
         {
+            if (Session["email"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             var IID = Convert.ToInt32(Request["IID"]);
             o.update1(t, IID);
             return RedirectToAction("Index", "Admin");
@@ -56,6 +60,7 @@ namespace MvcApplication2.Controllers
             var title = Request["search"];
             myDatabaseEntities ob = new myDatabaseEntities();
             var users = ob.Items.ToList();
+            ob.Dispose();
 
             List<Item> newList = new List<Item>();
             foreach (var x in users)
@@ -72,6 +77,7 @@ namespace MvcApplication2.Controllers
         {
             myDatabaseEntities db = new myDatabaseEntities();
             var users = db.Items.ToList();
+            db.Dispose();
             string value = Request["search"];
             foreach (Item x in users)
             {
@@ -85,12 +91,20 @@ namespace MvcApplication2.Controllers
         
         public ActionResult AddItem(Item ob)
         {
+            if (Session["email"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             var path = Request["Path"];
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 
                 HttpPostedFileBase f = Request.Files[i];
                 string fileName = System.IO.Path.GetFileName(f.FileName);
+                if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(System.IO.Path.GetExtension(fileName).ToLower()))
+                {
+                    return View("Add");
+                }
                 ob.Path = fileName;
                 string path1 = Server.MapPath("~/Files/" + fileName);
                 f.SaveAs(path1);
@@ -142,6 +156,10 @@ namespace MvcApplication2.Controllers
 
         public ActionResult DeleteItem1()
         {
+            if (Session["email"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             int id = Convert.ToInt32(Request["id"]);
             o.DeleteItem(id);
             return RedirectToAction("index", "Admin");

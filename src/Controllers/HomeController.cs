@@ -38,6 +38,7 @@ namespace MvcApplication2.Controllers
             var value = Request["search"];
             myDatabaseEntities obj1 = new myDatabaseEntities();
             var users = obj1.Items.ToList();
+            obj1.Dispose();
 
             List<Item> newList = new List<Item>();
             foreach (var x in users)
@@ -56,6 +57,7 @@ namespace MvcApplication2.Controllers
         {
             myDatabaseEntities db = new myDatabaseEntities();
             var users = db.Items.ToList();
+            db.Dispose();
             string value = Request["search"];
             foreach (Item x in users)
             {
@@ -74,6 +76,10 @@ namespace MvcApplication2.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     HttpPostedFileBase f = Request.Files[i];
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(System.IO.Path.GetExtension(f.FileName).ToLower()))
+                    {
+                        continue;
+                    }
                     string path = Server.MapPath("~/Files/" + System.IO.Path.GetFileName(f.FileName));
                     f.SaveAs(path);
                 }
