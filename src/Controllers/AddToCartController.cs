@@ -7,18 +7,18 @@ namespace MvcApplication2.Controllers
 {
     public class AddToCartController : Controller
     {
-        private ITableListRepository obj;
+        private ITableListRepository repo;
 
         public AddToCartController(ITableListRepository o)
         {
-            obj = o;
+            repo = o;
         }
         public ActionResult Add()
         {
             object id = Session["emailUser"];
             if (id != null)
             {
-                return View(obj.Items());
+                return View(repo.Items());
             }
             return RedirectToAction("Index", "Home");
         }

@@ -9,12 +9,12 @@ namespace MvcApplication2.Controllers
 {
     public class AdminController : Controller
     {
-        IAddItemsRepository o;
-        myDatabaseEntities obj = new myDatabaseEntities();
+        IAddItemsRepository repo;
+        myDatabaseEntities entities = new myDatabaseEntities();
 
         public AdminController(IAddItemsRepository re)
         {
-            o = re;
+            repo = re;
         }
 
         public ActionResult Index()
@@ -38,7 +38,7 @@ namespace MvcApplication2.Controllers
         public ActionResult search2()
         {
             var title = Request["search"];
-            ViewBag.X = obj.Items.FirstOrDefault(x => x.Name == title);
+            ViewBag.X = entities.Items.FirstOrDefault(x => x.Name == title);
             if(ViewBag.X == null)
             {
                 return View("search");
@@ -52,15 +52,15 @@ namespace MvcApplication2.Controllers
                 return RedirectToAction("Index", "Home");
             }
             var IID = Convert.ToInt32(Request["IID"]);
-            o.update1(t, IID);
+            repo.update1(t, IID);
             return RedirectToAction("Index", "Admin");
         }
         public ActionResult search3()
         {
             var title = Request["search"];
-            myDatabaseEntities ob = new myDatabaseEntities();
-            var users = ob.Items.ToList();
-            ob.Dispose();
+            myDatabaseEntities db = new myDatabaseEntities();
+            var users = db.Items.ToList();
+            db.Dispose();
 
             List<Item> newList = new List<Item>();
             foreach (var x in users)
@@ -109,7 +109,7 @@ namespace MvcApplication2.Controllers
                 string path1 = Server.MapPath("~/Files/" + fileName);
                 f.SaveAs(path1);
             }
-            o.save(ob);
+            repo.save(ob);
             return View("Add");
         }
         public ActionResult Add()
@@ -139,7 +139,7 @@ namespace MvcApplication2.Controllers
             object id = Session["email"];
             if (id != null)
             {
-                ViewBag.X = o.gallary();
+                ViewBag.X = repo.gallary();
                 return View();
             }
             return RedirectToAction("Index", "Home");
@@ -149,7 +149,7 @@ namespace MvcApplication2.Controllers
             object id = Session["email"];
             if (id != null)
             {
-                return View(o.EditItem());
+                return View(repo.EditItem());
             }
             return RedirectToAction("Index", "Home");
         }
@@ -161,7 +161,7 @@ namespace MvcApplication2.Controllers
                 return RedirectToAction("Index", "Home");
             }
             int id = Convert.ToInt32(Request["id"]);
-            o.DeleteItem(id);
+            repo.DeleteItem(id);
             return RedirectToAction("index", "Admin");
         }
 
@@ -170,7 +170,7 @@ namespace MvcApplication2.Controllers
             object id = Session["email"];
             if (id != null)
             {
-                return View(o.EditItem());
+                return View(repo.EditItem());
             }
             return RedirectToAction("Index", "Home");
         }
@@ -178,7 +178,7 @@ namespace MvcApplication2.Controllers
         public ActionResult Update()
         {
             int id = int.Parse(Request["id"]);
-            Item row = o.update(id);
+            Item row = repo.update(id);
             ViewBag.X = row;
             return View();
         }
@@ -188,7 +188,7 @@ namespace MvcApplication2.Controllers
             object id = Session["email"];
             if (id != null)
             {
-                return View(o.EditItem());
+                return View(repo.EditItem());
             }
             return RedirectToAction("Index", "Home");
         }

@@ -9,11 +9,11 @@ namespace MvcApplication2.Controllers
 {
     public class HomeController : Controller
     {
-        IUserRepository obj;
+        IUserRepository repo;
 
         public HomeController(IUserRepository o)
         {
-            obj = o;
+            repo = o;
         }
         public ActionResult Index()
         {
@@ -21,7 +21,7 @@ namespace MvcApplication2.Controllers
         }
         public ActionResult Gallary()
         {
-            ViewBag.X = obj.gallary();
+            ViewBag.X = repo.gallary();
             return View();
         }
         public ActionResult search()
@@ -36,9 +36,9 @@ namespace MvcApplication2.Controllers
         public ActionResult search3()
         {
             var value = Request["search"];
-            myDatabaseEntities obj1 = new myDatabaseEntities();
-            var users = obj1.Items.ToList();
-            obj1.Dispose();
+            myDatabaseEntities db = new myDatabaseEntities();
+            var users = db.Items.ToList();
+            db.Dispose();
 
             List<Item> newList = new List<Item>();
             foreach (var x in users)

@@ -7,14 +7,14 @@ namespace MvcApplication2.Controllers
 {
     public class LogOutController : Controller
     {
-        IUserRepository obj;
+        IUserRepository repo;
         public LogOutController(IUserRepository o)
         {
-            obj = o;
+            repo = o;
         }
         public ActionResult Logout()
         {
-            obj.logout();
+            repo.logout();
             Session.Add("emailUser", null);
             Session.Add("passwordUser", null);
             return RedirectToAction("Index", "Login");
