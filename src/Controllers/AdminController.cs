@@ -45,25 +45,25 @@ namespace MvcApplication2.Controllers
             }
             return View();
         }
-        public ActionResult Update1(Item t)
+        public ActionResult Update1(Item item)
         {
             if (Session["email"] == null)
             {
                 return RedirectToAction("Index", "Home");
             }
             var IID = Convert.ToInt32(Request["IID"]);
-            repo.update1(t, IID);
+            repo.update1(item, IID);
             return RedirectToAction("Index", "Admin");
         }
         public ActionResult search3()
         {
             var title = Request["search"];
             myDatabaseEntities db = new myDatabaseEntities();
-            var users = db.Items.ToList();
+            var items = db.Items.ToList();
             db.Dispose();
 
             List<Item> newList = new List<Item>();
-            foreach (var x in users)
+            foreach (var x in items)
             {
                 if (x.Name.Equals(title))
                 {
@@ -76,10 +76,10 @@ namespace MvcApplication2.Controllers
         public JsonResult CheckUserName()
         {
             myDatabaseEntities db = new myDatabaseEntities();
-            var users = db.Items.ToList();
+            var items = db.Items.ToList();
             db.Dispose();
             string value = Request["search"];
-            foreach (Item x in users)
+            foreach (Item x in items)
             {
                 if (x.Name.Equals(value))
                 {
@@ -89,7 +89,7 @@ namespace MvcApplication2.Controllers
             return Json(false, JsonRequestBehavior.AllowGet);
         }
         
-        public ActionResult AddItem(Item ob)
+        public ActionResult AddItem(Item item)
         {
             if (Session["email"] == null)
             {
@@ -105,11 +105,11 @@ namespace MvcApplication2.Controllers
                 {
                     return View("Add");
                 }
-                ob.Path = fileName;
+                item.Path = fileName;
                 string path1 = Server.MapPath("~/Files/" + fileName);
                 f.SaveAs(path1);
             }
-            repo.save(ob);
+            repo.save(item);
             return View("Add");
         }
         public ActionResult Add()

@@ -37,11 +37,11 @@ namespace MvcApplication2.Controllers
         {
             var value = Request["search"];
             myDatabaseEntities db = new myDatabaseEntities();
-            var users = db.Items.ToList();
+            var items = db.Items.ToList();
             db.Dispose();
 
             List<Item> newList = new List<Item>();
-            foreach (var x in users)
+            foreach (var x in items)
             {
                 if (x.Name.Equals(value))
                 {
@@ -56,10 +56,10 @@ namespace MvcApplication2.Controllers
         public JsonResult CheckUserName()
         {
             myDatabaseEntities db = new myDatabaseEntities();
-            var users = db.Items.ToList();
+            var items = db.Items.ToList();
             db.Dispose();
             string value = Request["search"];
-            foreach (Item x in users)
+            foreach (Item x in items)
             {
                 if (x.Name.Equals(value))
                 {
