@@ -45,8 +45,8 @@ namespace MvcApplication2.Controllers
             bool check = repo.userLogin(em, pas);
             if (check)
             {
-                int ids = repo.CheckSession(em, pas);
-                Session.Add("CusId", ids);
+                int customerId = repo.CheckSession(em, pas);
+                Session.Add("CusId", customerId);
                 return RedirectToAction("HomeCustomer", "Login");
             }
             Session.Add("emailUser", null);
